@@ -1,0 +1,83 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Plays a 24-frame one-row strip forward to column 13 while playOnce is set, and holds it there.
+/// Once playOnce clears it keeps updating until column 0 comes round, then re-arms.
+/// </summary>
+[Serializable]
+public class BallArmor : MonoBehaviour
+{
+	public int uvAnimationTileX;
+
+	public int uvAnimationTileY;
+
+	private int framesPerSecond;
+
+	public static bool playOnce;
+
+	private bool played;
+
+	private bool backwards;
+
+	public BallArmor()
+	{
+		uvAnimationTileX = 24;
+		uvAnimationTileY = 1;
+		framesPerSecond = 24;
+	}
+
+	public virtual void Update()
+	{
+		bool flag = true;
+		int num = default(int);
+		if (!backwards)
+		{
+			// The frame comes from global time. At t = 2.5 s, 60 % 24 = 12.
+			num = checked((int)(Time.time * framesPerSecond));
+			num %= checked(uvAnimationTileX * uvAnimationTileY);
+		}
+		else
+		{
+			if (backwards == flag)
+			{
+				int num2 = checked((int)(Time.time * framesPerSecond));
+				num2 = checked((0 - num2) % (uvAnimationTileX * uvAnimationTileY) + uvAnimationTileX - 1);
+			}
+		}
+		Vector2 vector = new Vector2(1f / uvAnimationTileX, 1f / uvAnimationTileY);
+		int num3 = num % uvAnimationTileX;
+		int num4 = num / uvAnimationTileX;
+		// The column offset is a multiple of 1/24. With one row the y offset is 0.
+		Vector2 vector2 = new Vector2(num3 * vector.x, 1f - vector.y - num4 * vector.y);
+		if (playOnce == flag && !played)
+		{
+			backwards = false;
+			// Reaching column 13 sets played, which stops further forward updates.
+			if (num3 == 13)
+			{
+				played = flag;
+			}
+			base.renderer.material.SetTextureOffset("_MainTex", vector2);
+			base.renderer.material.SetTextureScale("_MainTex", vector);
+		}
+		else
+		{
+			if (!playOnce && played == flag)
+			{
+				backwards = flag;
+				base.renderer.material.SetTextureOffset("_MainTex", vector2);
+				base.renderer.material.SetTextureScale("_MainTex", vector);
+				if (num3 == 0)
+				{
+					played = false;
+				}
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
