@@ -28,8 +28,8 @@ public class ButtonSelection : MonoBehaviour
     public AudioSource clickSound;
     public GUIText topHighScoreGUI;
     /// <summary>
-    /// Read elsewhere; OnOffSwitch resets these to true on any click that is not on an on/off
-    /// button of the settings page.
+    /// Read elsewhere; OnOffSwitch keeps each at its pair's state on any click that is not on an
+    /// on/off button of the settings page.
     /// </summary>
     public static bool soundOn = true;
     public static bool startupTipsOn = true;
@@ -196,8 +196,8 @@ public class ButtonSelection : MonoBehaviour
 		addVelocity = 0;
 		RenderCamera.menuOn = true;
 	    }
-	    // Runs on every hit, so the sound and tips flags revert to true whenever the click misses
-	    // their buttons.
+	    // Runs on every hit; a click that misses their buttons leaves the sound and tips flags as
+	    // they are.
 	    startupTipsOn = OnOffSwitch(hit, startupHitsOnButton, startupHitsOffButton, settingsPage);
 	    soundOn = OnOffSwitch(hit, soundOnButton, soundOffButton, settingsPage);
 	    if(soundOn == true)
@@ -209,8 +209,8 @@ public class ButtonSelection : MonoBehaviour
     }
 
     /// <summary>
-    /// Swaps which of the pair is visible and clickable, and returns false only when the on button
-    /// was hit on the settings page.
+    /// Swaps which of the pair is visible and clickable, and returns false while the on button is
+    /// hidden.
     /// </summary>
     public bool OnOffSwitch(RaycastHit hit, GameObject onButton, GameObject offButton, bool pageName)
     {
@@ -235,7 +235,7 @@ public class ButtonSelection : MonoBehaviour
 	}
 	else
 	{
-	    switchOn = true;
+	    switchOn = onButton.renderer.enabled;
 	}
 	return switchOn;
     }

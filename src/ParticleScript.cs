@@ -57,13 +57,13 @@ public class ParticleScript:MonoBehaviour
 				//must be called in update for liquid simulation
 				TouchControl (objectToControl);
 				ParticleVelocityAim ();
-				// sprayHose holds a boxed bool from the mouse or a boxed float from the Jump axis;
-				// only a boxed true counts as spraying later.
+				// sprayHose holds a boxed bool, from the mouse or from the Jump axis; only a boxed
+				// true counts as spraying later.
 				if (keyboardOn == false)
 						sprayHose = Input.GetMouseButton (0);
 
 				else if (keyboardOn == keyboardOnratio)
-						sprayHose = Input.GetAxis ("Jump");
+						sprayHose = Input.GetAxis ("Jump") > 0;
 		
 		}
 		
