@@ -9,7 +9,7 @@ public class GameScene
 
 	public GameObject levelCam, menuCam, menu, play, settings, highScores, back, title, highScoreText, soundOn, soundOff,
 		tipsOn, tipsOff, switchOn, switchOff, menuWoodSwing, menuBall, menuSpray, ball, steeringTarget, ballSprite, armor,
-		goldArmor, hose, hoseRig, water, grid, gameOverPanel, playAgain, menuButton, fullVersionBox, tips, cloudLayer,
+		goldArmor, hose, hoseRig, water, grid, cloud, circlingCloud, gameOverPanel, playAgain, menuButton, fullVersionBox, tips, cloudLayer,
 		thorns, woodSwing, swingBlade, doubleWoodSwing, brokenPipe, pipeSpray, paddlePool, clayPots, fences, armorPickup,
 		goldArmorPickup;
 	public GUIText scoreLabel, highScoreLabel, runScoreLabel, bestScoreLabel;
@@ -188,8 +188,9 @@ public class GameScene
 
 		cloudLayer = Make("CloudLayer", null, 0, 0, 8);
 		cloudLayer.AddComponent<CloudScript>().camPos = levelCam.transform;
-		Make("Cloud1", cloudLayer, -2, 10, 0, 2, 0.3f);
-		Make("Cloud2", cloudLayer, 1, 16, 0, 2, 0.3f).AddComponent<CloudMovement>().movementAmmount = 0.01f;
+		cloud = Make("Cloud1", cloudLayer, -2, 10, 0, 2, 0.3f);
+		circlingCloud = Make("Cloud2", cloudLayer, 1, 16, 0, 2, 0.3f);
+		circlingCloud.AddComponent<CloudMovement>().movementAmmount = 0.01f;
 	}
 
 	void BuildHazards()

@@ -210,7 +210,7 @@ namespace UnityEngine
 		public static int loadedLevel { get; internal set; }
 
 		/// <summary>The last URL asked for; there is no store here to open it.</summary>
-		public static string openedURL { get; private set; }
+		public static string openedURL;
 
 		/// <summary>At the end of the frame, every object goes and the scene is built.</summary>
 		public static void LoadLevel(int index) => pendingLevel = index;
