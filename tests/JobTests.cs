@@ -137,7 +137,7 @@ public class JobTests : Game
 		ball.transform.position = new Vector3(0, 20, 0);
 		Run(3);
 		Place(scene.thorns, ball);
-		Run(1);
+		Run(2);
 		Assert.True(GameOverScript.gameOver);
 		Assert.Equal(50, PlayerPrefs.GetInt("TopScore"));
 		Seconds(0.15f);
@@ -324,7 +324,7 @@ public class JobTests : Game
 		ball.transform.position = new Vector3(0, 100, 0);
 		scene.levelCam.transform.position = new Vector3(0, 100, -6);
 		Transform cloud = scene.cloud.transform, circling = scene.circlingCloud.transform;
-		Run(1);
+		Run(2);
 		Assert.Equal(40, scene.cloudLayer.transform.position.y, 3);
 		Assert.InRange(cloud.position.y, 111, 114);
 		Assert.Equal(-100 / 9.75f, scene.grid.renderer.material.mainTextureOffset.y, 3);
