@@ -64,5 +64,14 @@ public abstract class Game
 		Input.mouseHeld[0] = true;
 	}
 
+	protected void Move(float y) => ball.transform.position = new Vector3(0, y, 0);
+
+	/// <summary>Holds the ball at the height, out of the physics step.</summary>
+	protected void Hold(float y)
+	{
+		ball.rigidbody.isKinematic = true;
+		Move(y);
+	}
+
 	protected void Place(GameObject o, GameObject at) => o.transform.position = at.transform.position;
 }

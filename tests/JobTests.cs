@@ -73,8 +73,7 @@ public class JobTests : Game
 	public void Job04_TiltAndKeysSteerTheBallWhileTheCameraFollows()
 	{
 		Load(false);
-		ball.rigidbody.isKinematic = true;
-		ball.transform.position = new Vector3(0, 12, 0);
+		Hold(12);
 		Input.acceleration = new Vector3(0, -1, 0);
 		for (int frame = 0; frame < 30; frame++)
 		{
@@ -122,8 +121,7 @@ public class JobTests : Game
 	public void Job06_ScoreIsTheHeightShownWhileThePlayGoesOn()
 	{
 		Load(false);
-		ball.rigidbody.isKinematic = true;
-		ball.transform.position = new Vector3(0, 20, 0);
+		Hold(20);
 		Run(2);
 		Assert.Equal(120, PlayerScript.globalTopScore);
 		Assert.True(scene.scoreLabel.enabled);
@@ -134,7 +132,7 @@ public class JobTests : Game
 	public void Job07_AThornEndsTheRunAndStoresTheBeatenBest()
 	{
 		Load(false, 50);
-		ball.transform.position = new Vector3(0, 20, 0);
+		Move(20);
 		Run(3);
 		Place(scene.thorns, ball);
 		Run(2);
@@ -168,10 +166,9 @@ public class JobTests : Game
 	public void Job09_TheLowestHazardMovesToTheNextSlotAboveThePlayer()
 	{
 		Load(false);
-		ball.rigidbody.isKinematic = true;
 		for (float y = 7; y < 48; y += 0.5f)
 		{
-			ball.transform.position = new Vector3(0, y, 0);
+			Hold(y);
 			Run(1);
 		}
 		var placed = new[] { scene.thorns, scene.clayPots, scene.woodSwing, scene.fences, scene.brokenPipe, scene.paddlePool, scene.doubleWoodSwing }
@@ -188,8 +185,7 @@ public class JobTests : Game
 	public void Job10_TheLowestPowerUpMovesAboveAndBobsAsATrigger()
 	{
 		Load(false);
-		ball.rigidbody.isKinematic = true;
-		ball.transform.position = new Vector3(0, 20, 0);
+		Hold(20);
 		Run(1);
 		Vector3 placed = scene.armorPickup.transform.position;
 		Assert.Equal(30, placed.y, 1);
@@ -237,7 +233,7 @@ public class JobTests : Game
 	/// <summary>What a spray's hit adds in one physics step to the ball's velocity, beyond gravity and drag.</summary>
 	float Push(float ballY)
 	{
-		ball.transform.position = new Vector3(0, ballY, 0);
+		Move(ballY);
 		ball.rigidbody.velocity = Vector3.zero;
 		Engine.Frame(0.02f);
 		return ball.rigidbody.velocity.y + 9.81f * 0.02f * 0.98f;
@@ -247,7 +243,7 @@ public class JobTests : Game
 	public void Job12_GameOverPanelShowsTheScoresAndItsButtonsReload()
 	{
 		Load(false, 300);
-		ball.transform.position = new Vector3(0, 20, 0);
+		Move(20);
 		Run(3);
 		Place(scene.thorns, ball);
 		Run(60);
@@ -276,8 +272,7 @@ public class JobTests : Game
 	public void Job13_TrialLimitStopsTimeUntilTheBoxOrAnotherTap()
 	{
 		Load(false);
-		ball.rigidbody.isKinematic = true;
-		ball.transform.position = new Vector3(0, 120, 0);
+		Hold(120);
 		Run(2);
 		Assert.Equal(0.0001f, Time.timeScale);
 		Run(60);
@@ -320,8 +315,7 @@ public class JobTests : Game
 	public void Job15_CloudsAndGridFollowTheCamera()
 	{
 		Load(false);
-		ball.rigidbody.isKinematic = true;
-		ball.transform.position = new Vector3(0, 100, 0);
+		Hold(100);
 		scene.levelCam.transform.position = new Vector3(0, 100, -6);
 		Transform cloud = scene.cloud.transform, circling = scene.circlingCloud.transform;
 		Run(2);

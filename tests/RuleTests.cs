@@ -13,7 +13,7 @@ public class RuleTests : Game
 		PlayerScript player = ball.GetComponent<PlayerScript>();
 		foreach ((float y, int score) in new[] { (5f, 0), (8f, 0), (20f, 120), (10f, 120), (21.5f, 135) })
 		{
-			ball.transform.position = new Vector3(0, y, 0);
+			Move(y);
 			player.TopScore();
 			Assert.Equal(score, PlayerScript.globalTopScore);
 		}
@@ -53,7 +53,7 @@ public class RuleTests : Game
 	public void FenceKillsOnlyWhileElectricityIsOn()
 	{
 		Load(false);
-		ball.transform.position = new Vector3(0, 30, 0);
+		Move(30);
 		GameObject fence = scene.fenceColliders[0];
 		Run(1);
 		if (ElectricFence.electrictyOn)
@@ -91,12 +91,11 @@ public class RuleTests : Game
 	public void HazardsMirrorByTagAndTheGapStopsShrinkingAtItsFloor()
 	{
 		Load(false);
-		ball.rigidbody.isKinematic = true;
 		GameObject[] pool = { scene.thorns, scene.clayPots, scene.woodSwing, scene.fences, scene.brokenPipe, scene.paddlePool, scene.doubleWoodSwing };
 		var slots = new System.Collections.Generic.SortedSet<float>();
 		for (float y = 7; y < 400; y += 0.5f)
 		{
-			ball.transform.position = new Vector3(0, y, 0);
+			Hold(y);
 			Run(1);
 			foreach (Transform hazard in pool.Select(o => o.transform))
 			{
@@ -123,10 +122,9 @@ public class RuleTests : Game
 	public void PowerUpsAreNoLongerPlacedPastFiveThousand()
 	{
 		Load(false);
-		ball.rigidbody.isKinematic = true;
 		for (float y = 20; y < 6000; y += 5)
 		{
-			ball.transform.position = new Vector3(0, y, 0);
+			Hold(y);
 			Run(1);
 		}
 		float highest = Math.Max(scene.armorPickup.transform.position.y, scene.goldArmorPickup.transform.position.y);
@@ -134,11 +132,20 @@ public class RuleTests : Game
 	}
 
 	[Fact]
+	public void JumpSpraysWhenKeysAreOn()
+	{
+		Load(false);
+		scene.water.GetComponent<ParticleScript>().keyboardOn = true;
+		Input.axes["Jump"] = 1;
+		Run(2);
+		Assert.True(scene.water.particleEmitter.emit);
+	}
+
+	[Fact]
 	public void AnOverturnedHoseEndsTheRunSavesTheScoreAndReloads()
 	{
 		Load(false);
-		ball.rigidbody.isKinematic = true;
-		ball.transform.position = new Vector3(0, 20, 0);
+		Hold(20);
 		Run(3);
 		GameScene played = scene;
 		ball.transform.position = new Vector3(1.5f, 5.5f, 0);
