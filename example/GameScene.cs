@@ -113,7 +113,6 @@ public class GameScene
 		menuPlayer.accelerometerObject = Make("MenuBallTarget", menu, 0, 1.5f, 2).transform;
 		menuPlayer.ballTex = Make("MenuBallSprite", menuBall, 0, 0, -1).transform;
 		menuPlayer.ballTexurePOP = menuPlayer.ballTex.renderer.material;
-		menuPlayer.armorTexureSeq = new Material();
 		menuSpray = Make("MenuSpray", menu, 0, -4, 2);
 		Emitter(menuSpray, 5);
 		menuSpray.AddComponent<ParticleScriptGUI>().playerPos = menuBall.transform;
@@ -159,13 +158,11 @@ public class GameScene
 		ParticleScript spray = water.AddComponent<ParticleScript>();
 		spray.objectToControl = water;
 		spray.hose = hose;
-		spray.hoseTexPlane = hose.transform;
 		spray.lookAt = ball;
 		spray.camPos = levelCam.transform;
 		spray.playerPos = ball.transform;
 		spray.waterAudio = Sound(water);
 		spray.waterAudioSecondary = Sound(water);
-		ball.GetComponent<PlayerScript>().hoseObj = hose.transform;
 
 		grid = Make("Grid", levelCam, 0, 0, 16, 8, 12, solid: true);
 		GridScroll scroll = grid.AddComponent<GridScroll>();

@@ -32,7 +32,7 @@ namespace UnityEngine
 		{
 			Vector3 step = target - current;
 			float distance = step.magnitude;
-			return distance <= maxDistanceDelta || distance == 0 ? target : current + step / distance * maxDistanceDelta;
+			return distance <= maxDistanceDelta ? target : current + step / distance * maxDistanceDelta;
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -101,7 +101,7 @@ namespace UnityEngine
 
 		/// <summary>The int form leaves out max, the float form takes it in.</summary>
 		public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
-		public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
+		public static float Range(float min, float max) => min + (max - min) * generator.Next(0, 1000001) / 1000000f;
 	}
 }
 
