@@ -4,7 +4,7 @@ using UnityScript.Lang;
 
 /// <summary>
 /// Plays a 24-frame one-row strip forward to column 13 while playOnce is set, and holds it there.
-/// Once playOnce clears it keeps updating until column 0 comes round, then re-arms.
+/// Once playOnce clears it plays the strip backwards until column 0, then re-arms.
 /// </summary>
 [Serializable]
 public class BallArmor : MonoBehaviour
@@ -42,8 +42,8 @@ public class BallArmor : MonoBehaviour
 		{
 			if (backwards == flag)
 			{
-				int num2 = checked((int)(Time.time * framesPerSecond));
-				num2 = checked((0 - num2) % (uvAnimationTileX * uvAnimationTileY) + uvAnimationTileX - 1);
+				num = checked((int)(Time.time * framesPerSecond));
+				num = checked((0 - num) % (uvAnimationTileX * uvAnimationTileY) + uvAnimationTileX - 1);
 			}
 		}
 		Vector2 vector = new Vector2(1f / uvAnimationTileX, 1f / uvAnimationTileY);

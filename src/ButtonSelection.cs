@@ -145,10 +145,11 @@ public class ButtonSelection : MonoBehaviour
 	Ray ray = Camera.main.ScreenPointToRay(inputScreenPos);
 	RaycastHit hit = new RaycastHit();
 	
-	// Fires for every frame the button is held, not once per press.
-	if (Physics.Raycast(ray, out hit, 100) == condition && Input.GetMouseButton(0) == condition)
+	// Fires for every frame the button is held, not once per press; Escape fires without a click.
+	bool clicked = Physics.Raycast(ray, out hit, 100) == condition && Input.GetMouseButton(0) == condition;
+	if (clicked || Input.GetKeyDown(KeyCode.Escape) == condition)
 	{
-	    if(hit.collider.tag == "PlayButton" && waiting == false)
+	    if(clicked && hit.collider.tag == "PlayButton" && waiting == false)
 	    {
 		playPressed = true;
 		waiting = true;
@@ -160,7 +161,7 @@ public class ButtonSelection : MonoBehaviour
 		RenderCamera.menuOn = false;
 	    }
 	    
-	    else if(hit.collider.tag == "SettingsButton" && waiting == false)
+	    else if(clicked && hit.collider.tag == "SettingsButton" && waiting == false)
 	    {
 		settingsPressed = true;
 		waiting = true;
@@ -173,7 +174,7 @@ public class ButtonSelection : MonoBehaviour
 		RenderCamera.menuOn = true;
 	    }
 	    
-	    else if(hit.collider.tag == "HighScoresButton" && waiting == false)
+	    else if(clicked && hit.collider.tag == "HighScoresButton" && waiting == false)
 	    {
 		highScoresPressed = true;
 		waiting = true;
@@ -185,7 +186,7 @@ public class ButtonSelection : MonoBehaviour
 		RenderCamera.menuOn = true;
 	    }
 	    
-	    else if((hit.collider.tag == "BackButton" && waiting == false) || 
+	    else if((clicked && hit.collider.tag == "BackButton" && waiting == false) || 
 			    Input.GetKeyDown(KeyCode.Escape) == condition)
 	    {
 		backPressed = true;
@@ -196,10 +197,10 @@ public class ButtonSelection : MonoBehaviour
 		addVelocity = 0;
 		RenderCamera.menuOn = true;
 	    }
-	    // Runs on every hit; a click that misses their buttons leaves the sound and tips flags as
-	    // they are.
-	    startupTipsOn = OnOffSwitch(hit, startupHitsOnButton, startupHitsOffButton, settingsPage);
-	    soundOn = OnOffSwitch(hit, soundOnButton, soundOffButton, settingsPage);
+	    // Runs on every hit but switches only on the press's first frame; a click that misses their
+	    // buttons leaves the sound and tips flags as they are.
+	    startupTipsOn = OnOffSwitch(hit, startupHitsOnButton, startupHitsOffButton, clicked && settingsPage && Input.GetMouseButtonDown(0));
+	    soundOn = OnOffSwitch(hit, soundOnButton, soundOffButton, clicked && settingsPage && Input.GetMouseButtonDown(0));
 	    if(soundOn == true)
 		    AudioListener.pause = false;
 	    else
@@ -217,7 +218,7 @@ public class ButtonSelection : MonoBehaviour
 	bool condition = true;
 	bool switchOn;
 	
-	if(hit.collider.name == onButton.name && pageName == condition)
+	if(pageName == condition && hit.collider.name == onButton.name)
 	{
 	    onButton.renderer.enabled = false;
 	    onButton.collider.enabled = false;
@@ -225,7 +226,7 @@ public class ButtonSelection : MonoBehaviour
 	    offButton.collider.enabled = true;
 	    switchOn = false;
 	}
-	else if(hit.collider.name == offButton.name && pageName == condition)
+	else if(pageName == condition && hit.collider.name == offButton.name)
 	{
 	    onButton.renderer.enabled = true;
 	    onButton.collider.enabled = true;

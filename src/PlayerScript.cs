@@ -49,6 +49,10 @@ public class PlayerScript : MonoBehaviour
 
 	private int topScore;
 
+	private int armorPickups;
+
+	private int goldArmorPickups;
+
 	public static int globalTopScore;
 
 	public PlayerScript()
@@ -204,37 +208,55 @@ public class PlayerScript : MonoBehaviour
 	/// <summary>
 	/// Normal armor tags the ball "Armor" for 5 s closed plus 0.5 s opening, and the hazard checks
 	/// skip death while that tag is set. Gold armor leaves the tag alone and instead sets
-	/// KillerObjectsGeneratorDyn.collidable to false for 5 + 1 s.
+	/// KillerObjectsGeneratorDyn.collidable to false for 5 + 1 s. Each counts from its latest pickup.
 	/// </summary>
 	public virtual IEnumerator OnTriggerEnter(Collider collision)
 	{
 		if (collision.gameObject.tag == "Armor")
 		{
+			int pickup = ++armorPickups;
 			armorObj.renderer.enabled = true;
 			armorOpen.enabled = false;
 			armorClose.enabled = true;
 			BallArmor.playOnce = true;
 			base.tag = "Armor";
 			yield return new WaitForSeconds(5);
+			if (pickup != armorPickups)
+			{
+				yield break;
+			}
 			BallArmor.playOnce = false;
 			armorClose.enabled = false;
 			armorOpen.enabled = true;
 			yield return new WaitForSeconds(0.5f);
+			if (pickup != armorPickups)
+			{
+				yield break;
+			}
 			base.tag = "Untagged";
 			armorObj.renderer.enabled = false;
 		}
 		if (collision.gameObject.tag == "GoldArmor")
 		{
+			int pickup = ++goldArmorPickups;
 			armorGoldObj.renderer.enabled = true;
 			armorOpen.enabled = false;
 			armorGoldClose.enabled = true;
 			GoldBallArmor.playOnce = true;
 			KillerObjectsGeneratorDyn.collidable = false;
 			yield return new WaitForSeconds(5);
+			if (pickup != goldArmorPickups)
+			{
+				yield break;
+			}
 			GoldBallArmor.playOnce = false;
 			armorGoldClose.enabled = false;
 			armorOpen.enabled = true;
 			yield return new WaitForSeconds(1);
+			if (pickup != goldArmorPickups)
+			{
+				yield break;
+			}
 			KillerObjectsGeneratorDyn.collidable = true;
 			armorGoldObj.renderer.enabled = false;
 		}

@@ -35,6 +35,10 @@ public class PlayerScriptGUI : MonoBehaviour
 
 	private int topScore;
 
+	private int armorPickups;
+
+	private int goldArmorPickups;
+
 	public PlayerScriptGUI()
 	{
 		accelerometerSpeed = 10f;
@@ -108,20 +112,38 @@ public class PlayerScriptGUI : MonoBehaviour
 	{
 		if (collision.gameObject.tag == "Armor")
 		{
+			int pickup = ++armorPickups;
 			BallArmor.playOnce = true;
 			base.tag = "Armor";
 			yield return new WaitForSeconds(5);
+			if (pickup != armorPickups)
+			{
+				yield break;
+			}
 			BallArmor.playOnce = false;
 			yield return new WaitForSeconds(0.5f);
+			if (pickup != armorPickups)
+			{
+				yield break;
+			}
 			base.tag = "Untagged";
 		}
 		if (collision.gameObject.tag == "GoldArmor")
 		{
+			int pickup = ++goldArmorPickups;
 			GoldBallArmor.playOnce = true;
 			KillerObjectsGeneratorDyn.collidable = false;
 			yield return new WaitForSeconds(5);
+			if (pickup != goldArmorPickups)
+			{
+				yield break;
+			}
 			GoldBallArmor.playOnce = false;
 			yield return new WaitForSeconds(1);
+			if (pickup != goldArmorPickups)
+			{
+				yield break;
+			}
 			KillerObjectsGeneratorDyn.collidable = true;
 		}
 	}

@@ -51,11 +51,12 @@ public abstract class Game
 
 	protected static void Seconds(float seconds) => Run((int)(seconds * 60 / Time.timeScale));
 
-	/// <summary>A tap: the pointer held on the object for the frames, then let go.</summary>
+	/// <summary>A tap: the pointer held on the object for the frames, then let go for a frame.</summary>
 	protected static void Tap(GameObject o, int frames = 1)
 	{
 		Program.Press(o, frames);
 		Input.mouseHeld[0] = false;
+		Run(1);
 	}
 
 	protected void Spray(float screenFraction = 0.9f)

@@ -43,6 +43,11 @@ public class JobTests : Game
 		Run(60);
 		Assert.Equal(-2, scene.play.transform.localPosition.x, 3);
 		Assert.Equal(0, ButtonSelection.addVelocity);
+		// and with no pointer held.
+		Input.keysDown.Add(KeyCode.Escape);
+		Run(1);
+		Assert.Equal(5, ButtonSelection.addVelocity);
+		Run(45);
 
 		Program.Press(scene.play, 32);
 		Assert.False(RenderCamera.menuOn);
@@ -62,6 +67,10 @@ public class JobTests : Game
 		Tap(scene.soundOff);
 		Assert.True(scene.soundOn.renderer.enabled && ButtonSelection.soundOn);
 		Assert.False(scene.soundOff.collider.enabled || AudioListener.pause);
+		// A pointer held on the pair switches it once.
+		Tap(scene.soundOn, 2);
+		Assert.False(ButtonSelection.soundOn || scene.soundOn.renderer.enabled);
+		Tap(scene.soundOff);
 		Tap(scene.tipsOn);
 		Assert.False(ButtonSelection.startupTipsOn);
 		Tap(scene.switchOff);
@@ -160,6 +169,19 @@ public class JobTests : Game
 		Seconds(4.1f);
 		Assert.Equal("Untagged", ball.tag);
 		Assert.False(scene.armor.renderer.enabled);
+
+		// A second pickup while armored lasts its own 5.5 s.
+		for (int pickup = 0; pickup < 2; pickup++)
+		{
+			scene.armorPickup.transform.position = new Vector3(9, 0, 0);
+			Run(2);
+			Place(scene.armorPickup, ball);
+			Seconds(3);
+		}
+		Seconds(0);
+		Assert.Equal("Armor", ball.tag);
+		Seconds(2.6f);
+		Assert.Equal("Untagged", ball.tag);
 	}
 
 	[Fact]

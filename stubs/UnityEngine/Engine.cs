@@ -53,6 +53,7 @@ namespace UnityEngine
 				Remove(o);
 			toDestroy.Clear();
 			Input.keysDown.Clear();
+			Input.mouseHeld.CopyTo(Input.mouseHeldBefore, 0);
 			if (Application.pendingLevel >= 0)
 				Load();
 		}
@@ -169,6 +170,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static readonly bool[] mouseHeld = new bool[3];
+		internal static readonly bool[] mouseHeldBefore = new bool[3];
 		public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
@@ -176,6 +178,7 @@ namespace UnityEngine
 		public static Vector3 acceleration { get; set; }
 
 		public static bool GetMouseButton(int button) => mouseHeld[button];
+		public static bool GetMouseButtonDown(int button) => mouseHeld[button] && !mouseHeldBefore[button];
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0;
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 	}
