@@ -178,7 +178,6 @@ public class JobTests : Game
 			Place(scene.armorPickup, ball);
 			Seconds(3);
 		}
-		Seconds(0);
 		Assert.Equal("Armor", ball.tag);
 		Seconds(2.6f);
 		Assert.Equal("Untagged", ball.tag);
