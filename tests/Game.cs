@@ -75,4 +75,12 @@ public abstract class Game
 	}
 
 	protected void Place(GameObject o, GameObject at) => o.transform.position = at.transform.position;
+
+	/// <summary>Moves the pickup off the ball and back onto it, so the ball takes it again.</summary>
+	protected void PickUpAgain(GameObject pickup)
+	{
+		pickup.transform.position = new Vector3(9, 0, 0);
+		Run(2);
+		Place(pickup, ball);
+	}
 }

@@ -171,13 +171,10 @@ public class JobTests : Game
 		Assert.False(scene.armor.renderer.enabled);
 
 		// A second pickup while armored lasts its own 5.5 s.
-		for (int pickup = 0; pickup < 2; pickup++)
-		{
-			scene.armorPickup.transform.position = new Vector3(9, 0, 0);
-			Run(2);
-			Place(scene.armorPickup, ball);
-			Seconds(3);
-		}
+		PickUpAgain(scene.armorPickup);
+		Seconds(3);
+		PickUpAgain(scene.armorPickup);
+		Seconds(3);
 		Assert.Equal("Armor", ball.tag);
 		Seconds(2.6f);
 		Assert.Equal("Untagged", ball.tag);

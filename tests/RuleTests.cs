@@ -87,13 +87,10 @@ public class RuleTests : Game
 		Assert.All(hazards, c => Assert.False(c.isTrigger));
 
 		// A second pickup while gold-armored lasts its own 6 s.
-		for (int pickup = 0; pickup < 2; pickup++)
-		{
-			scene.goldArmorPickup.transform.position = new Vector3(9, 0, 0);
-			Run(2);
-			Place(scene.goldArmorPickup, ball);
-			Seconds(3);
-		}
+		PickUpAgain(scene.goldArmorPickup);
+		Seconds(3);
+		PickUpAgain(scene.goldArmorPickup);
+		Seconds(3);
 		Seconds(0.5f);
 		Assert.All(hazards, c => Assert.True(c.isTrigger));
 		Seconds(3);
