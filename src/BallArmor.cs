@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Plays a 24-frame one-row strip forward to column 13 while playOnce is set, and holds it there.

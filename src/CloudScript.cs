@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Parallax cloud layer that follows the camera, drifts the clouds right and recycles them.
@@ -21,7 +20,7 @@ public class CloudScript : MonoBehaviour
 		// The children include this transform. Any with y scale exactly 1 are left out, and the
 		// rest get 0.1–0.5, which also sets their drift speed.
 		Component[] componentsInChildren = GetComponentsInChildren(typeof(Transform));
-		for (int i = 0; i < Extensions.get_length(componentsInChildren); i = checked(i + 1))
+		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
 			Component component = componentsInChildren[i];
 			if (!(component.transform.localScale.y == 1))
@@ -50,7 +49,7 @@ public class CloudScript : MonoBehaviour
 		vector.y = num4 = num3;
 		position = (obj.position = vector);
 		Component[] componentsInChildren = GetComponentsInChildren(typeof(Transform));
-		for (int i = 0; i < Extensions.get_length(componentsInChildren); i = checked(i + 1))
+		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
 			Component component = componentsInChildren[i];
 			float y = component.transform.position.y;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript;
 
 /// <summary>
 /// Game-over panel: slides in, shows this run's score and the best score, and handles the two

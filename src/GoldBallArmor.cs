@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Same strip as BallArmor. It plays in reverse by flipping the frame rate to -24.

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript;
-using UnityScript.Lang;
 
 /// <summary>
 /// Same steering and pickup logic as PlayerScript, but FixedUpdate is empty, so steering and

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Recycles the lowest power-up to a new height above the player.
@@ -33,7 +32,7 @@ public class PowerUpsObjectsGenerator : MonoBehaviour
 		// The gap is rerolled every frame. Range(2, 10) gives 2–9, so the gap is 20–90.
 		objectGap = checked(UnityEngine.Random.Range(2, 10) * 10);
 		int num = 0;
-		while (num < Extensions.get_length(PowerUpsArray))
+		while (num < PowerUpsArray.Length)
 		{
 			Transform transform = PowerUpsArray[num];
 			Vector3 position = transform.position;

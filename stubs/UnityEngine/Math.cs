@@ -104,11 +104,3 @@ namespace UnityEngine
 		public static float Range(float min, float max) => min + (max - min) * generator.Next(0, 1000001) / 1000000f;
 	}
 }
-
-namespace UnityScript.Lang
-{
-	public static class Extensions
-	{
-		public static int get_length(Array array) => array.Length;
-	}
-}
