@@ -27,10 +27,8 @@ public class CloudScript : MonoBehaviour
 			{
 				float num = UnityEngine.Random.Range(0.1f, 0.5f);
 				Vector3 localScale = component.transform.localScale;
-				Vector3 vector = localScale;
-				float num2;
-				vector.y = num2 = num;
-				localScale = (component.transform.localScale = vector);
+				localScale.y = num;
+				component.transform.localScale = localScale;
 			}
 		}
 	}
@@ -42,12 +40,8 @@ public class CloudScript : MonoBehaviour
 		// The layer rises at 1/2.5 of the camera's height, which gives the parallax.
 		float num3 = camPos.position.y / 2.5f;
 		Vector3 position = base.transform.position;
-		Vector3 vector = position;
-		Transform transform = base.transform;
-		Transform obj = transform;
-		float num4;
-		vector.y = num4 = num3;
-		position = (obj.position = vector);
+		position.y = num3;
+		base.transform.position = position;
 		Component[] componentsInChildren = GetComponentsInChildren(typeof(Transform));
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
@@ -68,33 +62,20 @@ public class CloudScript : MonoBehaviour
 				{
 					float num5 = num + UnityEngine.Random.Range(1, 5);
 					Vector3 position2 = component.transform.position;
-					Vector3 vector2 = position2;
-					Transform transform2 = component.transform;
-					Transform obj2 = transform2;
-					float num6;
-					vector2.y = num6 = num5;
-					position2 = (obj2.position = vector2);
+					position2.y = num5;
+					component.transform.position = position2;
 				}
 			}
 			// Past x = 5 the cloud wraps to x = -7 and its height shifts by -4 to 3.
 			if (!(component.transform.position.x <= 5))
 			{
-				int num7 = -7;
 				Vector3 position3 = component.transform.position;
-				Vector3 vector3 = position3;
-				Transform transform3 = component.transform;
-				Transform obj3 = transform3;
-				float num8;
-				vector3.x = num8 = num7;
-				position3 = (obj3.position = vector3);
+				position3.x = -7;
+				component.transform.position = position3;
 				float num9 = component.transform.position.y + UnityEngine.Random.Range(-4, 4);
 				Vector3 position4 = component.transform.position;
-				Vector3 vector4 = position4;
-				Transform transform4 = component.transform;
-				Transform obj4 = transform4;
-				float num10;
-				vector4.y = num10 = num9;
-				position4 = (obj4.position = vector4);
+				position4.y = num9;
+				component.transform.position = position4;
 			}
 		}
 	}

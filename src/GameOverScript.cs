@@ -50,19 +50,15 @@ public class GameOverScript : MonoBehaviour
 		{
 			float num = Mathf.MoveTowards(base.transform.localPosition.y, 9f, 0.2f);
 			Vector3 localPosition = base.transform.localPosition;
-			Vector3 vector = localPosition;
-			float num2;
-			vector.y = num2 = num;
-			localPosition = (base.transform.localPosition = vector);
+			localPosition.y = num;
+			base.transform.localPosition = localPosition;
 		}
 		else
 		{
 			float num3 = Mathf.MoveTowards(base.transform.localPosition.y, 1f, 0.2f);
 			Vector3 localPosition2 = base.transform.localPosition;
-			Vector3 vector2 = localPosition2;
-			float num4;
-			vector2.y = num4 = num3;
-			localPosition2 = (base.transform.localPosition = vector2);
+			localPosition2.y = num3;
+			base.transform.localPosition = localPosition2;
 		}
 	}
 
@@ -72,11 +68,9 @@ public class GameOverScript : MonoBehaviour
 		if (gameOver == flag)
 		{
 			Vector3 position = base.transform.position;
-			Vector3 vector = position;
-			Vector3 pos = vector;
 			// The labels sit 200 and 250 px below the panel's screen height, so they follow its
 			// slide.
-			Vector3 position2 = gameCam.camera.WorldToScreenPoint(pos);
+			Vector3 position2 = gameCam.camera.WorldToScreenPoint(position);
 			float y = position2.y;
 			string text = PlayerScript.globalTopScore.ToString();
 			// The best score is saved about 0.1 s after gameOver is set. Re-reading it every frame
@@ -84,31 +78,21 @@ public class GameOverScript : MonoBehaviour
 			string text2 = PlayerPrefs.GetInt("TopScore").ToString();
 			float num = y - 200;
 			Vector2 pixelOffset = topScore.guiText.pixelOffset;
-			Vector2 vector2 = pixelOffset;
-			float num2;
-			vector2.y = num2 = num;
-			pixelOffset = (topScore.guiText.pixelOffset = vector2);
-			int num3 = -5;
+			pixelOffset.y = num;
+			topScore.guiText.pixelOffset = pixelOffset;
 			Vector2 pixelOffset2 = topScore.guiText.pixelOffset;
-			Vector2 vector4 = pixelOffset2;
-			float num4;
-			vector4.x = num4 = num3;
-			pixelOffset2 = (topScore.guiText.pixelOffset = vector4);
+			pixelOffset2.x = -5;
+			topScore.guiText.pixelOffset = pixelOffset2;
 			topScore.guiText.enabled = flag;
 			topScore.guiText.text = text;
 			topScore.guiText.material.color = Color.white;
 			float num5 = y - 250;
 			Vector2 pixelOffset3 = bestTopScore.guiText.pixelOffset;
-			Vector2 vector6 = pixelOffset3;
-			float num6;
-			vector6.y = num6 = num5;
-			pixelOffset3 = (bestTopScore.guiText.pixelOffset = vector6);
-			int num7 = -5;
+			pixelOffset3.y = num5;
+			bestTopScore.guiText.pixelOffset = pixelOffset3;
 			Vector2 pixelOffset4 = bestTopScore.guiText.pixelOffset;
-			Vector2 vector8 = pixelOffset4;
-			float num8;
-			vector8.x = num8 = num7;
-			pixelOffset4 = (bestTopScore.guiText.pixelOffset = vector8);
+			pixelOffset4.x = -5;
+			bestTopScore.guiText.pixelOffset = pixelOffset4;
 			bestTopScore.guiText.enabled = flag;
 			bestTopScore.guiText.text = text2;
 			bestTopScore.guiText.material.color = Color.white;
@@ -118,8 +102,7 @@ public class GameOverScript : MonoBehaviour
 	public virtual IEnumerator Buttons()
 	{
 		bool flag = true;
-		Vector3 mousePosition = Input.mousePosition;
-		Vector3 inputScreenPos = mousePosition;
+		Vector3 inputScreenPos = Input.mousePosition;
 		Ray ray = Camera.main.ScreenPointToRay(inputScreenPos);
 		RaycastHit hit;
 		// GetMouseButton is the held state, so a press lasting several frames registers every

@@ -68,16 +68,11 @@ public class PlayerScript : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		int num = -1;
 		// Holds the ball sprite at z = -1 every step, a fixed depth between the ball and the
 		// camera at z = -6.
 		Vector3 position = ballTex.position;
-		Vector3 vector = position;
-		Transform transform = ballTex;
-		Transform obj = transform;
-		float z;
-		vector.z = z = (float)num;
-		position = (obj.position = vector);
+		position.z = -1;
+		ballTex.position = position;
 		Vector3 position2 = base.transform.position;
 		playerPos = position2;
 		// The camera eases toward the ball's height by at most 0.2 units per step, so it trails
@@ -86,14 +81,9 @@ public class PlayerScript : MonoBehaviour
 		// The camera never drops below y = 8.64, even when the ball is lower.
 		if (!(cameraPos.position.y > 8.64f))
 		{
-			float num2 = 8.64f;
 			Vector3 position3 = cameraPos.position;
-			Vector3 vector2 = position3;
-			Transform transform2 = cameraPos;
-			Transform obj2 = transform2;
-			float num3;
-			vector2.y = num3 = num2;
-			position3 = (obj2.position = vector2);
+			position3.y = 8.64f;
+			cameraPos.position = position3;
 		}
 		Accelerometer();
 		TopScore();
@@ -132,12 +122,8 @@ public class PlayerScript : MonoBehaviour
 		// Keeps the target inside x = -2.5 to 2.5.
 		float num = Mathf.Clamp(accelerometerObject.position.x, -2.5f, 2.5f);
 		Vector3 position2 = accelerometerObject.position;
-		Vector3 vector = position2;
-		Transform transform = accelerometerObject;
-		Transform obj = transform;
-		float num2;
-		vector.x = num2 = num;
-		position2 = (obj.position = vector);
+		position2.x = num;
+		accelerometerObject.position = position2;
 		// The ball closes on the target by at most 0.35 units per step, which smooths sudden
 		// jumps.
 		base.transform.position = Vector3.MoveTowards(base.transform.position, new Vector3(accelerometerObject.position.x, base.transform.position.y, base.transform.position.z), 0.35f);

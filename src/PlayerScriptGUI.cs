@@ -78,12 +78,8 @@ public class PlayerScriptGUI : MonoBehaviour
 		accelerometerObject.position = new Vector3(accelerometerObject.position.x, base.transform.position.y, base.transform.position.z);
 		float num = Mathf.Clamp(accelerometerObject.position.x, -2.5f, 2.5f);
 		Vector3 position2 = accelerometerObject.position;
-		Vector3 vector = position2;
-		Transform transform = accelerometerObject;
-		Transform obj = transform;
-		float num2;
-		vector.x = num2 = num;
-		position2 = (obj.position = vector);
+		position2.x = num;
+		accelerometerObject.position = position2;
 		base.transform.position = Vector3.MoveTowards(base.transform.position, new Vector3(accelerometerObject.position.x, base.transform.position.y, base.transform.position.z), 0.35f);
 	}
 

@@ -25,20 +25,12 @@ public class PowerUpMovement : MonoBehaviour
 			// Each frame adds sin/cos steps of 0.01, so the motion depends on frame rate.
 			float num = base.transform.position.x + Mathf.Sin(Time.time * movementSpeed) * movementAmmount;
 			Vector3 position = base.transform.position;
-			Vector3 vector = position;
-			Transform transform = base.transform;
-			Transform obj = transform;
-			float num2;
-			vector.x = num2 = num;
-			position = (obj.position = vector);
+			position.x = num;
+			base.transform.position = position;
 			float num3 = base.transform.position.y + Mathf.Cos(Time.time * movementSpeed) * movementAmmount;
 			Vector3 position2 = base.transform.position;
-			Vector3 vector2 = position2;
-			Transform transform2 = base.transform;
-			Transform obj2 = transform2;
-			float num4;
-			vector2.y = num4 = num3;
-			position2 = (obj2.position = vector2);
+			position2.y = num3;
+			base.transform.position = position2;
 			// Forces a trigger so the player's OnTriggerEnter picks it up.
 			base.collider.isTrigger = true;
 		}
