@@ -29,7 +29,6 @@ public class BallArmor : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		int num = default(int);
 		if (!backwards)
 		{
@@ -39,7 +38,7 @@ public class BallArmor : MonoBehaviour
 		}
 		else
 		{
-			if (backwards == flag)
+			if (backwards)
 			{
 				num = checked((int)(Time.time * framesPerSecond));
 				num = checked((0 - num) % (uvAnimationTileX * uvAnimationTileY) + uvAnimationTileX - 1);
@@ -50,22 +49,22 @@ public class BallArmor : MonoBehaviour
 		int num4 = num / uvAnimationTileX;
 		// The column offset is a multiple of 1/24. With one row the y offset is 0.
 		Vector2 vector2 = new Vector2(num3 * vector.x, 1f - vector.y - num4 * vector.y);
-		if (playOnce == flag && !played)
+		if (playOnce && !played)
 		{
 			backwards = false;
 			// Reaching column 13 sets played, which stops further forward updates.
 			if (num3 == 13)
 			{
-				played = flag;
+				played = true;
 			}
 			base.renderer.material.SetTextureOffset("_MainTex", vector2);
 			base.renderer.material.SetTextureScale("_MainTex", vector);
 		}
 		else
 		{
-			if (!playOnce && played == flag)
+			if (!playOnce && played)
 			{
-				backwards = flag;
+				backwards = true;
 				base.renderer.material.SetTextureOffset("_MainTex", vector2);
 				base.renderer.material.SetTextureScale("_MainTex", vector);
 				if (num3 == 0)

@@ -139,15 +139,13 @@ public class ButtonSelection : MonoBehaviour
 
     public IEnumerator ButtonClick()
     {
-	bool condition = true;
-	
 	Vector3 inputScreenPos = Input.mousePosition;
 	Ray ray = Camera.main.ScreenPointToRay(inputScreenPos);
 	RaycastHit hit = new RaycastHit();
 	
 	// Fires for every frame the button is held, not once per press; Escape fires without a click.
-	bool clicked = Physics.Raycast(ray, out hit, 100) == condition && Input.GetMouseButton(0) == condition;
-	if (clicked || Input.GetKeyDown(KeyCode.Escape) == condition)
+	bool clicked = Physics.Raycast(ray, out hit, 100) && Input.GetMouseButton(0);
+	if (clicked || Input.GetKeyDown(KeyCode.Escape))
 	{
 	    if(clicked && hit.collider.tag == "PlayButton" && waiting == false)
 	    {
@@ -187,7 +185,7 @@ public class ButtonSelection : MonoBehaviour
 	    }
 	    
 	    else if((clicked && hit.collider.tag == "BackButton" && waiting == false) || 
-			    Input.GetKeyDown(KeyCode.Escape) == condition)
+			    Input.GetKeyDown(KeyCode.Escape))
 	    {
 		backPressed = true;
 		clickSound.enabled = true;
@@ -215,10 +213,9 @@ public class ButtonSelection : MonoBehaviour
     /// </summary>
     public bool OnOffSwitch(RaycastHit hit, GameObject onButton, GameObject offButton, bool pageName)
     {
-	bool condition = true;
 	bool switchOn;
 	
-	if(pageName == condition && hit.collider.name == onButton.name)
+	if(pageName && hit.collider.name == onButton.name)
 	{
 	    onButton.renderer.enabled = false;
 	    onButton.collider.enabled = false;
@@ -226,7 +223,7 @@ public class ButtonSelection : MonoBehaviour
 	    offButton.collider.enabled = true;
 	    switchOn = false;
 	}
-	else if(pageName == condition && hit.collider.name == offButton.name)
+	else if(pageName && hit.collider.name == offButton.name)
 	{
 	    onButton.renderer.enabled = true;
 	    onButton.collider.enabled = true;

@@ -4,7 +4,6 @@ using UnityEngine;
 public class ClayPotsCollidable : MonoBehaviour {
 	
 	void Update () {
-		bool ek = true;
 		// Includes this object's own transform as well as every child.
 		Component[] childObjects = GetComponentsInChildren(typeof(Transform));
 		for(int i = 0; i < childObjects.Length; i++)
@@ -15,7 +14,7 @@ public class ClayPotsCollidable : MonoBehaviour {
 				if(child.gameObject.collider != null){
 					child.gameObject.collider.isTrigger = true;
 				}
-			}else if(KillerObjectsGeneratorDyn.collidable == ek){
+			}else if(KillerObjectsGeneratorDyn.collidable){
 				if(child.gameObject.collider != null){
 					child.gameObject.collider.isTrigger = false;
 				}

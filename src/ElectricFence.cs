@@ -37,8 +37,6 @@ public class ElectricFence : MonoBehaviour
 	
 	public void ElectrictyOn ()
 	{
-		bool ek = true;
-		
 		int index = (int)(Time.time * framesPerSecond);
 		// Frame index wraps over the tile grid, e.g. 6 by 1 tiles at 24 fps repeats every quarter
 		// second.
@@ -54,7 +52,7 @@ public class ElectricFence : MonoBehaviour
 		offset.x = offset.x - 0.01f;
 		
 		// Animation and sound for all three fences follow this one shared flag.
-		if (electrictyOn == ek) {
+		if (electrictyOn) {
 			this.audio.mute = false;
 			fence2.audio.mute = false;
 			fence3.audio.mute = false;

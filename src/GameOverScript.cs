@@ -31,10 +31,9 @@ public class GameOverScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Runs only outside the menu after game over. Buttons starts as a new coroutine every
 		// frame.
-		if (!RenderCamera.menuOn && gameOver == flag)
+		if (!RenderCamera.menuOn && gameOver)
 		{
 			Movement();
 			GUIScore();
@@ -64,8 +63,7 @@ public class GameOverScript : MonoBehaviour
 
 	public virtual void GUIScore()
 	{
-		bool flag = true;
-		if (gameOver == flag)
+		if (gameOver)
 		{
 			Vector3 position = base.transform.position;
 			// The labels sit 200 and 250 px below the panel's screen height, so they follow its
@@ -83,7 +81,7 @@ public class GameOverScript : MonoBehaviour
 			Vector2 pixelOffset2 = topScore.guiText.pixelOffset;
 			pixelOffset2.x = -5;
 			topScore.guiText.pixelOffset = pixelOffset2;
-			topScore.guiText.enabled = flag;
+			topScore.guiText.enabled = true;
 			topScore.guiText.text = text;
 			topScore.guiText.material.color = Color.white;
 			float num5 = y - 250;
@@ -93,7 +91,7 @@ public class GameOverScript : MonoBehaviour
 			Vector2 pixelOffset4 = bestTopScore.guiText.pixelOffset;
 			pixelOffset4.x = -5;
 			bestTopScore.guiText.pixelOffset = pixelOffset4;
-			bestTopScore.guiText.enabled = flag;
+			bestTopScore.guiText.enabled = true;
 			bestTopScore.guiText.text = text2;
 			bestTopScore.guiText.material.color = Color.white;
 		}
@@ -101,18 +99,17 @@ public class GameOverScript : MonoBehaviour
 
 	public virtual IEnumerator Buttons()
 	{
-		bool flag = true;
 		Vector3 inputScreenPos = Input.mousePosition;
 		Ray ray = Camera.main.ScreenPointToRay(inputScreenPos);
 		RaycastHit hit;
 		// GetMouseButton is the held state, so a press lasting several frames registers every
 		// frame.
-		if (Physics.Raycast(ray, out hit, 100) == flag && Input.GetMouseButton(0) == flag)
+		if (Physics.Raycast(ray, out hit, 100) && Input.GetMouseButton(0))
 		{
 			if (hit.collider.tag == "PlayAgainButton")
 			{
-				playAgainPressed = flag;
-				ButtonSelection.globalClickSound.enabled = flag;
+				playAgainPressed = true;
+				ButtonSelection.globalClickSound.enabled = true;
 				// The wait is 30 times the current frame time, for example 0.5 s at 60 fps.
 				yield return new WaitForSeconds(30 * Time.deltaTime);
 				ButtonSelection.globalClickSound.enabled = false;
@@ -126,14 +123,14 @@ public class GameOverScript : MonoBehaviour
 			{
 				if (hit.collider.tag == "MenuButton")
 				{
-					menuPressed = flag;
-					ButtonSelection.globalClickSound.enabled = flag;
+					menuPressed = true;
+					ButtonSelection.globalClickSound.enabled = true;
 					yield return new WaitForSeconds(30 * Time.deltaTime);
 					ButtonSelection.globalClickSound.enabled = false;
 					menuPressed = false;
 					gameOver = false;
 					// menuOn set to true makes the reloaded scene open on the menu.
-					RenderCamera.menuOn = flag;
+					RenderCamera.menuOn = true;
 					Application.LoadLevel(Application.loadedLevel);
 				}
 			}

@@ -26,7 +26,6 @@ public class GoldBallArmor : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// C# remainder keeps the dividend's sign. At -24 fps and t = 1.5 s, -36 % 24 = -12, so the
 		// offsets go negative.
 		int num = checked((int)(Time.time * framesPerSecond));
@@ -35,20 +34,20 @@ public class GoldBallArmor : MonoBehaviour
 		int num2 = num % uvAnimationTileX;
 		int num3 = num / uvAnimationTileX;
 		Vector2 vector2 = new Vector2(num2 * vector.x, 1f - vector.y - num3 * vector.y);
-		if (playOnce == flag && !played)
+		if (playOnce && !played)
 		{
 			framesPerSecond = 24;
 			// Column 13 is the held end frame.
 			if (num2 == 13)
 			{
-				played = flag;
+				played = true;
 			}
 			base.renderer.material.SetTextureOffset("_MainTex", vector2);
 			base.renderer.material.SetTextureScale("_MainTex", vector);
 		}
 		else
 		{
-			if (!playOnce && played == flag)
+			if (!playOnce && played)
 			{
 				framesPerSecond = -24;
 				base.renderer.material.SetTextureOffset("_MainTex", vector2);

@@ -49,8 +49,6 @@ public class KillerObjectsGeneratorDyn : MonoBehaviour
 		void Update ()
 		{
 				
-				bool ek = true;
-				
 				//hold current position
 				currentPos = (int)(playerPos.position.y + 10);
 				
@@ -71,7 +69,7 @@ public class KillerObjectsGeneratorDyn : MonoBehaviour
 								fence3Collider2.collider.isTrigger = true;
 								fence3Collider3.collider.isTrigger = true;
 								fence3Collider4.collider.isTrigger = true;
-						} else if (collidable == ek) {
+						} else if (collidable) {
 								thornsTransform.collider.isTrigger = false;
 								fence1Collider1.collider.isTrigger = false;
 								fence1Collider2.collider.isTrigger = false;

@@ -14,15 +14,13 @@ public class ON_OFF : MonoBehaviour
 
     public void Update()
     {
-	bool condition = true;
-	
 	Vector3 inputScreenPos = Input.mousePosition;
 	Ray ray = Camera.main.ScreenPointToRay(inputScreenPos);
 	RaycastHit hit = new RaycastHit();
 	
 	// Unlike OnOffSwitch, colliders stay enabled and a click that misses both buttons leaves
 	// switchOn unchanged.
-	if (Physics.Raycast(ray, out hit, 100) == condition && Input.GetMouseButton(0) == condition)
+	if (Physics.Raycast(ray, out hit, 100) && Input.GetMouseButton(0))
 	{
 	    if(hit.collider.name == onButton.name)
 	    {

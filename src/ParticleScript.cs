@@ -53,7 +53,6 @@ public class ParticleScript:MonoBehaviour
 		
 		void Update ()
 		{
-				bool keyboardOnratio = true;
 				//must be called in update for liquid simulation
 				TouchControl (objectToControl);
 				ParticleVelocityAim ();
@@ -62,7 +61,7 @@ public class ParticleScript:MonoBehaviour
 				if (keyboardOn == false)
 						sprayHose = Input.GetMouseButton (0);
 
-				else if (keyboardOn == keyboardOnratio)
+				else if (keyboardOn)
 						sprayHose = Input.GetAxis ("Jump") > 0;
 		
 		}

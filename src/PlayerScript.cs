@@ -91,7 +91,6 @@ public class PlayerScript : MonoBehaviour
 
 	public virtual void Accelerometer()
 	{
-		bool flag = true;
 		Vector3 zero = Vector3.zero;
 		if (!keyboardOn)
 		{
@@ -100,7 +99,7 @@ public class PlayerScript : MonoBehaviour
 		}
 		else
 		{
-			if (keyboardOn == flag)
+			if (keyboardOn)
 			{
 				zero.x = Input.GetAxis("Horizontal");
 			}
@@ -136,7 +135,6 @@ public class PlayerScript : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OnCollisionEnter(Collision collision)
 	{
-		bool flag = true;
 		if (collision.gameObject.tag == "KillPlayer" && base.tag != "Armor")
 		{
 			GameOverScript.gameOver = true;
@@ -166,7 +164,7 @@ public class PlayerScript : MonoBehaviour
 		else
 		{
 			// The fence only kills while electricity is on, and armor also protects against it.
-			if (collision.gameObject.tag == "ElectricZap" && ElectricFence.electrictyOn == flag && base.tag != "Armor")
+			if (collision.gameObject.tag == "ElectricZap" && ElectricFence.electrictyOn && base.tag != "Armor")
 			{
 				GameOverScript.gameOver = true;
 				popAudio.enabled = true;

@@ -54,7 +54,6 @@ public class PlayerScriptGUI : MonoBehaviour
 
 	public virtual void Accelerometer()
 	{
-		bool flag = true;
 		Vector3 zero = Vector3.zero;
 		if (!keyboardOn)
 		{
@@ -62,7 +61,7 @@ public class PlayerScriptGUI : MonoBehaviour
 		}
 		else
 		{
-			if (keyboardOn == flag)
+			if (keyboardOn)
 			{
 				zero.x = Input.GetAxis("Horizontal");
 			}

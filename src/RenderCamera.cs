@@ -28,19 +28,18 @@ public class RenderCamera : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (menuOn == flag)
+		if (menuOn)
 		{
-			menuCam.camera.enabled = flag;
+			menuCam.camera.enabled = true;
 			LevelCam.camera.enabled = false;
-			menuParticles.particleEmitter.enabled = flag;
+			menuParticles.particleEmitter.enabled = true;
 			// The menu ball gets physics only while the menu shows.
 			menuBall.rigidbody.isKinematic = false;
 		}
 		else
 		{
 			menuCam.camera.enabled = false;
-			LevelCam.camera.enabled = flag;
+			LevelCam.camera.enabled = true;
 			menuParticles.particleEmitter.enabled = false;
 			menuBall.rigidbody.isKinematic = true;
 		}

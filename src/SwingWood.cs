@@ -8,8 +8,6 @@ public class SwingWood : MonoBehaviour {
 	
 	void Update () {
 		
-		bool ek = true;
-
             // Follows woodSwing every frame so these colliders move with it.
             this.transform.position = woodSwing.position;
 		
@@ -18,7 +16,7 @@ public class SwingWood : MonoBehaviour {
 			// Trigger state follows the shared collidable flag.
 			if(KillerObjectsGeneratorDyn.collidable == false){
 				childCollider.collider.isTrigger = true;
-			}else if(KillerObjectsGeneratorDyn.collidable == ek){
+			}else if(KillerObjectsGeneratorDyn.collidable){
 				childCollider.collider.isTrigger = false;
 			}
 		}

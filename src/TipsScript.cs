@@ -17,8 +17,7 @@ public class TipsScript : MonoBehaviour {
     }
 
     public IEnumerator TipsDisplay() {
-        bool dd = true;
-        if (!RenderCamera.menuOn && tipsOn == dd && !Tipsdone) {
+        if (!RenderCamera.menuOn && tipsOn && !Tipsdone) {
             if (!controls) {
                 Time.timeScale = 0.01f;
                 gameObject.transform.position = new Vector3(-.1f, gameObject.transform.position.y, gameObject.transform.position.z);
@@ -51,7 +50,7 @@ public class TipsScript : MonoBehaviour {
             }
         }
 
-        if (Tipsdone == dd) {
+        if (Tipsdone) {
             gameObject.transform.position = new Vector3(9, gameObject.transform.position.y, gameObject.transform.position.z);
         }
 
