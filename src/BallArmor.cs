@@ -29,7 +29,7 @@ public class BallArmor : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int num = default(int);
+		int num = 0;
 		if (!backwards)
 		{
 			// The frame comes from global time. At t = 2.5 s, 60 % 24 = 12.
@@ -41,7 +41,7 @@ public class BallArmor : MonoBehaviour
 			if (backwards)
 			{
 				num = checked((int)(Time.time * framesPerSecond));
-				num = checked((0 - num) % (uvAnimationTileX * uvAnimationTileY) + uvAnimationTileX - 1);
+				num = checked(-num % (uvAnimationTileX * uvAnimationTileY) + uvAnimationTileX - 1);
 			}
 		}
 		Vector2 vector = new Vector2(1f / uvAnimationTileX, 1f / uvAnimationTileY);

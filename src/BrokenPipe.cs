@@ -19,7 +19,7 @@ public class BrokenPipe : MonoBehaviour {
 	
 	void  OnParticleCollision(GameObject  other ){
 		//add force when particles hit object
-		Rigidbody body = (Rigidbody)other.rigidbody;
+		Rigidbody body = other.rigidbody;
 		if (body){
 			float collisionDownForceNegitive = -collisionDownForce;
 			// Pushes the hit body straight down, against the player's spray.

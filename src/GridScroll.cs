@@ -20,8 +20,8 @@ public class GridScroll : MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 		// The texture scrolls one full repeat per 9.75 units of camera rise.
-		float num = 0 - camPos.position.y / 9.75f;
-		base.renderer.material.mainTextureOffset = new Vector2((float)0, num);
+		float num = -camPos.position.y / 9.75f;
+		base.renderer.material.mainTextureOffset = new Vector2(0, num);
 		// The color reaches colorEnd at camera y = 1000, and Lerp clamps beyond that.
 		base.renderer.material.color = Color.Lerp(colorStart, colorEnd, camPos.position.y / 1000);
 	}

@@ -6,7 +6,7 @@ public class PaddlePool : MonoBehaviour {
 
 	void OnParticleCollision(GameObject other){
 		//add force when particles hit object
-		Rigidbody body = (Rigidbody)other.rigidbody;
+		Rigidbody body = other.rigidbody;
 		if (body){
             float collisionDownForceNegitive = -collisionDownForce;
 			// Same downward push as BrokenPipe, with a weaker default of 4.

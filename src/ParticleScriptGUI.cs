@@ -24,7 +24,7 @@ public class ParticleScriptGUI:MonoBehaviour
 		void OnParticleCollision (GameObject other)
 		{
 				//add force when particles hit object
-				Rigidbody body = (Rigidbody)other.rigidbody;
+				Rigidbody body = other.rigidbody;
 				if (body) {
 						//get direction of the collision
 						Vector3 dir = other.transform.position - transform.position;

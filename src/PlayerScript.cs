@@ -77,7 +77,7 @@ public class PlayerScript : MonoBehaviour
 		playerPos = position2;
 		// The camera eases toward the ball's height by at most 0.2 units per step, so it trails
 		// fast movement.
-		cameraPos.position = Vector3.MoveTowards(cameraPos.position, new Vector3((float)0, position2.y, (float)(-6)), 0.2f);
+		cameraPos.position = Vector3.MoveTowards(cameraPos.position, new Vector3(0, position2.y, -6), 0.2f);
 		// The camera never drops below y = 8.64, even when the ball is lower.
 		if (!(cameraPos.position.y > 8.64f))
 		{
@@ -142,9 +142,9 @@ public class PlayerScript : MonoBehaviour
 			// A single shrink step of 0.1 toward a scale of 0.3.
 			float num = Mathf.MoveTowards(ballTex.transform.localScale.x, 0.3f, 0.1f);
 			ballTex.transform.localScale = new Vector3(num, num, num);
-			ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0.333f, (float)0));
+			ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0.333f, 0));
 			yield return new WaitForSeconds(0.05f);
-			ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0.666f, (float)0));
+			ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0.666f, 0));
 			yield return new WaitForSeconds(0.05f);
 			// Writes only when beaten, so the stored value stays the best. GetInt gives 0 for an
 			// absent key, so the first positive score is saved.
@@ -158,7 +158,7 @@ public class PlayerScript : MonoBehaviour
 			ballTex.renderer.enabled = false;
 			BallArmor.playOnce = false;
 			GoldBallArmor.playOnce = false;
-			ballTexurePOP.SetTextureOffset("_MainTex", new Vector2((float)0, (float)0));
+			ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0, 0));
 			popAudio.enabled = false;
 		}
 		else
@@ -168,9 +168,9 @@ public class PlayerScript : MonoBehaviour
 			{
 				GameOverScript.gameOver = true;
 				popAudio.enabled = true;
-				ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0.333f, (float)0));
+				ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0.333f, 0));
 				yield return new WaitForSeconds(0.05f);
-				ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0.666f, (float)0));
+				ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0.666f, 0));
 				yield return new WaitForSeconds(0.05f);
 				if (topScore > PlayerPrefs.GetInt("TopScore"))
 				{
@@ -181,7 +181,7 @@ public class PlayerScript : MonoBehaviour
 				ballTex.renderer.enabled = false;
 				BallArmor.playOnce = false;
 				GoldBallArmor.playOnce = false;
-				ballTexurePOP.SetTextureOffset("_MainTex", new Vector2((float)0, (float)0));
+				ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0, 0));
 				popAudio.enabled = false;
 			}
 		}

@@ -86,15 +86,15 @@ public class PlayerScriptGUI : MonoBehaviour
 	{
 		if (collision.gameObject.tag == "KillPlayer" && base.tag != "Armor")
 		{
-			ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0.333f, (float)0));
+			ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0.333f, 0));
 			yield return new WaitForSeconds(0.05f);
-			ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0.666f, (float)0));
+			ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0.666f, 0));
 			yield return new WaitForSeconds(0.05f);
 			// Destroy is deferred to the end of the frame, so the lines after it still run in this
 			// step.
 			UnityEngine.Object.Destroy(gameObject);
 			Application.LoadLevel("Test_Level");
-			ballTexurePOP.SetTextureOffset("_MainTex", new Vector2((float)0, (float)0));
+			ballTexurePOP.SetTextureOffset("_MainTex", new Vector2(0, 0));
 		}
 	}
 

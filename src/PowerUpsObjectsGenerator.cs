@@ -68,7 +68,7 @@ public class PowerUpsObjectsGenerator : MonoBehaviour
 							flag = true;
 						}
 					}
-					lowestPowerUpObj.transform.position = new Vector3((float)num2, nextObjectPlacementPos, -0.692785f);
+					lowestPowerUpObj.transform.position = new Vector3(num2, nextObjectPlacementPos, -0.692785f);
 					lowestPowerUpVal = checked((int)lowestPowerUpObj.transform.position.y);
 					nextObjectPlacementPos += objectGap;
 				}
