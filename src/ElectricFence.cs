@@ -41,13 +41,13 @@ public class ElectricFence : MonoBehaviour
 		// Frame index wraps over the tile grid, e.g. 6 by 1 tiles at 24 fps repeats every quarter
 		// second.
 		index = index % (uvAnimationTileX * uvAnimationTileY);
-		Vector2 curves = new Vector2 (1.0f / uvAnimationTileX, 1.0f / uvAnimationTileY);
+		Vector2 size = new Vector2 (1.0f / uvAnimationTileX, 1.0f / uvAnimationTileY);
 		
 		int uIndex = index % uvAnimationTileX;
 		int vIndex = index / uvAnimationTileX;
 	
 		// Texture v origin is at the bottom, so rows count down from the top.
-		Vector2 offset = new Vector2 (uIndex * curves.x, 1.0f - curves.y - vIndex * curves.y);
+		Vector2 offset = new Vector2 (uIndex * size.x, 1.0f - size.y - vIndex * size.y);
 		
 		offset.x = offset.x - 0.01f;
 		
@@ -58,13 +58,13 @@ public class ElectricFence : MonoBehaviour
 			fence3.audio.mute = false;
 			
 				renderer.material.SetTextureOffset ("_MainTex", offset);
-				renderer.material.SetTextureScale ("_MainTex", curves);
+				renderer.material.SetTextureScale ("_MainTex", size);
 			
 			    fence2.renderer.material.SetTextureOffset ("_MainTex", offset);
-			    fence2.renderer.material.SetTextureScale ("_MainTex", curves);
+			    fence2.renderer.material.SetTextureScale ("_MainTex", size);
 		
 				fence3.renderer.material.SetTextureOffset ("_MainTex", offset);
-				fence3.renderer.material.SetTextureScale ("_MainTex", curves);
+				fence3.renderer.material.SetTextureScale ("_MainTex", size);
 		
 		} else {
 				this.audio.mute = true;
@@ -73,13 +73,13 @@ public class ElectricFence : MonoBehaviour
 			
 				// When off, fences show the first tile and stay silent.
 				renderer.material.SetTextureOffset ("_MainTex", new Vector2 (-0.01f, 0));
-				renderer.material.SetTextureScale ("_MainTex", curves);
+				renderer.material.SetTextureScale ("_MainTex", size);
 
 				fence2.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (-0.01f, 0));
-				fence2.renderer.material.SetTextureScale ("_MainTex", curves);
+				fence2.renderer.material.SetTextureScale ("_MainTex", size);
 			
 				fence3.renderer.material.SetTextureOffset ("_MainTex", new Vector2 (-0.01f, 0));
-				fence3.renderer.material.SetTextureScale ("_MainTex", curves);
+				fence3.renderer.material.SetTextureScale ("_MainTex", size);
 		}
 
 		
