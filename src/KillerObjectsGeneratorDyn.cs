@@ -119,7 +119,7 @@ public class KillerObjectsGeneratorDyn : MonoBehaviour
 												// Range with ints excludes the maximum, so this is 0
 												// or 1, mapped to x -2 or 2.
 												int x_pos = UnityEngine.Random.Range (0, 2);
-												bool ts = false;
+												bool onRight = false;
 						
 												if (x_pos == 0) {
 							
@@ -128,7 +128,7 @@ public class KillerObjectsGeneratorDyn : MonoBehaviour
 												} else if (x_pos == 1) {
 							
 														x_pos = 2;
-														ts = true;
+														onRight = true;
 												}
 				            
 				            // Double swings always sit centred; each tag has its own depth.
@@ -149,7 +149,7 @@ public class KillerObjectsGeneratorDyn : MonoBehaviour
 					
 												// Objects placed on the right are mirrored in x;
 												// wood swings mirror in z instead.
-												if (ts == true && lowestThornObj.tag != "WoodSwing") {
+												if (onRight == true && lowestThornObj.tag != "WoodSwing") {
 							
 														if (lowestThornObj.transform.localScale.x > 0) {
 								
@@ -161,7 +161,7 @@ public class KillerObjectsGeneratorDyn : MonoBehaviour
 														}
 							
 												}
-												if (ts == false && lowestThornObj.tag != "WoodSwing") {
+												if (onRight == false && lowestThornObj.tag != "WoodSwing") {
 							
 														if (lowestThornObj.transform.localScale.x < 0) {
 								
@@ -173,7 +173,7 @@ public class KillerObjectsGeneratorDyn : MonoBehaviour
 						
 						
 												}
-												if (ts == true && lowestThornObj.tag == "WoodSwing") {
+												if (onRight == true && lowestThornObj.tag == "WoodSwing") {
 							
 														if (lowestThornObj.transform.localScale.z > 0) {
 								
@@ -185,7 +185,7 @@ public class KillerObjectsGeneratorDyn : MonoBehaviour
 														}
 							
 												}
-												if (ts == false && lowestThornObj.tag == "WoodSwing") {
+												if (onRight == false && lowestThornObj.tag == "WoodSwing") {
 							
 														if (lowestThornObj.transform.localScale.z < 0) {
 								
