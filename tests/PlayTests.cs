@@ -3,11 +3,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of shared/JOBS.md, played on the example's game scene.</summary>
-public class JobTests : Game
+/// <summary>One test for each thing the game does for a player, played on the example's game scene.</summary>
+public class PlayTests : Game
 {
 	[Fact]
-	public void Job01_LoadScreenSwitchesToTheGameOpenOnTheMenu()
+	public void LoadScreenSwitchesToTheGameOpenOnTheMenu()
 	{
 		Application.LoadLevel(0);
 		Run(1);
@@ -23,7 +23,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job02_MenuPagesSlideTheWidgetsAndPlayLeavesTheMenu()
+	public void MenuPagesSlideTheWidgetsAndPlayLeavesTheMenu()
 	{
 		Load(best: 42);
 		AudioSource click = scene.menu.GetComponent<AudioSource>();
@@ -56,7 +56,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job03_SettingsSwitchesHideThemselvesAndSetTheirFlags()
+	public void SettingsSwitchesHideThemselvesAndSetTheirFlags()
 	{
 		Load();
 		Tap(scene.settings, 30);
@@ -79,7 +79,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job04_TiltAndKeysSteerTheBallWhileTheCameraFollows()
+	public void TiltAndKeysSteerTheBallWhileTheCameraFollows()
 	{
 		Load(false);
 		Hold(12);
@@ -102,7 +102,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job05_HeldPointerSpraysAndTheWaterLiftsTheBall()
+	public void HeldPointerSpraysAndTheWaterLiftsTheBall()
 	{
 		Load(false);
 		ParticleEmitter water = scene.water.particleEmitter;
@@ -127,7 +127,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job06_ScoreIsTheHeightShownWhileThePlayGoesOn()
+	public void ScoreIsTheHeightShownWhileThePlayGoesOn()
 	{
 		Load(false);
 		Hold(20);
@@ -138,7 +138,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job07_AThornEndsTheRunAndStoresTheBeatenBest()
+	public void AThornEndsTheRunAndStoresTheBeatenBest()
 	{
 		Load(false, 50);
 		Move(20);
@@ -154,7 +154,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job08_ArmorKeepsTheBallAliveForFiveAndAHalfSeconds()
+	public void ArmorKeepsTheBallAliveForFiveAndAHalfSeconds()
 	{
 		Load(false);
 		Spray();
@@ -181,7 +181,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job09_TheLowestHazardMovesToTheNextSlotAboveThePlayer()
+	public void TheLowestHazardMovesToTheNextSlotAboveThePlayer()
 	{
 		Load(false);
 		for (float y = 7; y < 48; y += 0.5f)
@@ -200,7 +200,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job10_TheLowestPowerUpMovesAboveAndBobsAsATrigger()
+	public void TheLowestPowerUpMovesAboveAndBobsAsATrigger()
 	{
 		Load(false);
 		Hold(20);
@@ -219,7 +219,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job11_FencesSwitchAndSpraysPushTheBallDown()
+	public void FencesSwitchAndSpraysPushTheBallDown()
 	{
 		Load(false);
 		Material fence = scene.fences.transform.GetComponentsInChildren(typeof(ElectricFence))[0].renderer.material;
@@ -258,7 +258,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job12_GameOverPanelShowsTheScoresAndItsButtonsReload()
+	public void GameOverPanelShowsTheScoresAndItsButtonsReload()
 	{
 		Load(false, 300);
 		Move(20);
@@ -287,7 +287,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job13_TrialLimitStopsTimeUntilTheBoxOrAnotherTap()
+	public void TrialLimitStopsTimeUntilTheBoxOrAnotherTap()
 	{
 		Load(false);
 		Hold(120);
@@ -305,7 +305,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job14_StartupTipsShowThreePagesAtSlowTime()
+	public void StartupTipsShowThreePagesAtSlowTime()
 	{
 		Load();
 		Program.Press(scene.play, 32);
@@ -330,7 +330,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job15_CloudsAndGridFollowTheCamera()
+	public void CloudsAndGridFollowTheCamera()
 	{
 		Load(false);
 		Hold(100);
@@ -351,7 +351,7 @@ public class JobTests : Game
 	}
 
 	[Fact]
-	public void Job16_MenuBallRidesTheSprayTakesArmorAndDies()
+	public void MenuBallRidesTheSprayTakesArmorAndDies()
 	{
 		Load();
 		float velocity = scene.menuSpray.particleEmitter.localVelocity.y;
