@@ -197,8 +197,9 @@ public class ButtonSelection : MonoBehaviour
 	    }
 	    // Runs on every hit but switches only on the press's first frame; a click that misses their
 	    // buttons leaves the sound and tips flags as they are.
-	    startupTipsOn = OnOffSwitch(hit, startupHitsOnButton, startupHitsOffButton, clicked && settingsPage && Input.GetMouseButtonDown(0));
-	    soundOn = OnOffSwitch(hit, soundOnButton, soundOffButton, clicked && settingsPage && Input.GetMouseButtonDown(0));
+	    bool switchPressed = clicked && settingsPage && Input.GetMouseButtonDown(0);
+	    startupTipsOn = OnOffSwitch(hit, startupHitsOnButton, startupHitsOffButton, switchPressed);
+	    soundOn = OnOffSwitch(hit, soundOnButton, soundOffButton, switchPressed);
 	    if(soundOn == true)
 		    AudioListener.pause = false;
 	    else
